@@ -1,0 +1,26 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Destroys its object destroyTime seconds after Start; isAutoDestroy is not checked.
+/// </summary>
+public class ParitcleObject : MonoBehaviour {
+	public bool isAutoDestroy = true;
+	public float destroyTime = 1f;
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(DestroySelf(destroyTime));
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	IEnumerator DestroySelf(float waiting) {
+		yield return new WaitForSeconds(waiting);
+		Destroy(gameObject);
+	}
+}
