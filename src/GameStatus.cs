@@ -1,0 +1,5 @@
+public enum GameStatus {
+	Menu,
+	Playing,
+	End
+}

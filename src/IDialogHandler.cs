@@ -1,0 +1,3 @@
+public interface IDialogHandler {
+	void OnDialogShow(DialogType type);
+}

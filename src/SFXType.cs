@@ -1,0 +1,6 @@
+public enum SFXType {
+	Positive,
+	Negative,
+	Common,
+	Select
+}
