@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine and the game keep static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the player as a new process would, in a fresh data folder, and types its commands.
+/// </summary>
+static class Play
+{
+	public static string Start(string dataFolder = null)
+	{
+		FreshStatics();
+		dataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "catgame-tests", Guid.NewGuid().ToString("N"));
+		Program.Boot(dataFolder);
+		return dataFolder;
+	}
+
+	// From the splash to the main menu.
+	public static string ToMenu(string dataFolder = null)
+	{
+		dataFolder = Start(dataFolder);
+		Do("tap Splash", "wait 0.1");
+		return dataFolder;
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (string command in commands) Commands.Run(command);
+	}
+
+	public static GameObject Find(string name) { return GameObject.Find(name); }
+	public static string Text(string name) { return Find(name).GetComponentInChildren<Text>().text; }
+	public static string Scene() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
+
+	// The static fields as a new process has them.
+	static void FreshStatics()
+	{
+		PlayerInfo.highStage = 0;
+		PlayerInfo.heartCount = 0;
+		PlayerInfo.playCount = 0;
+		PlayerInfo.shareStatus = 0;
+		PlayerInfo.collectionList = new List<int>();
+		PlayerInfo.soundFx = 1;
+		PlayerInfo.collectHeartDate = string.Empty;
+		StageInfo.ResetStage();
+		StageInfo.gameType = GameType.StaticGrid;
+		CatConstants.currentGameStatus = GameStatus.Menu;
+		foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+			typeof(IAPManager).GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+	}
+}
