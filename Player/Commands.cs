@@ -175,6 +175,7 @@ public static class Commands
 			else if (c is Slider) seen.Add("slider " + ((Slider)c).value.ToString("0.##", CultureInfo.InvariantCulture) + "/" + ((Slider)c).maxValue.ToString("0.##", CultureInfo.InvariantCulture));
 			else if (c is Button) seen.Add(((Button)c).interactable ? "button" : "button (can't be pressed)");
 			else if (c is AudioSource) seen.Add(Describe((AudioSource)c));
+			else if (c is Rigidbody2D && ((Rigidbody2D)c).totalForce.sqrMagnitude > 0f) seen.Add("pushed " + ((Rigidbody2D)c).totalForce);
 			else if (c is ConstantForce2D) seen.Add("force " + ((ConstantForce2D)c).force);
 			else if (c is Animator && ((Animator)c).playingClip != null) seen.Add("animating " + ((Animator)c).playingClip);
 			else if (c is ParticleSystem && ((ParticleSystem)c).isPlaying) seen.Add("particles");

@@ -130,6 +130,7 @@ public static class StageInfo
             PlayerInfo.collectionList.Add(catId);
         }
 
+        PlayerInfo.highStage = System.Math.Max(PlayerInfo.highStage, currentStage);
         PlayerInfo.SavePlayerInfo();
     }
 

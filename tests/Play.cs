@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -28,6 +29,32 @@ static class Play
 		Do("tap Splash", "wait 0.1");
 		return dataFolder;
 	}
+
+	// A round in GameScene, its stage, mode and target set as InitStage sets them.
+	public static void Round(GameType mode, CatType target, int stage = 1)
+	{
+		ToMenu();
+		StageInfo.InitStage();
+		StageInfo.currentStage = stage;
+		StageInfo.gameType = mode;
+		StageInfo.targetCatType = target;
+		CatConstants.currentGameStatus = GameStatus.Playing;
+		Do("scene GameScene", "wait 0.2");
+	}
+
+	public static GameObject[] Cats() { return GameObject.FindGameObjectsWithTag("IngameCat"); }
+
+	public static GameObject Target()
+	{
+		return Cats().Single(cat => cat.GetComponent<CatObject>().type == StageInfo.targetCatType);
+	}
+
+	public static GameObject Decoy()
+	{
+		return Cats().First(cat => cat.GetComponent<CatObject>().type != StageInfo.targetCatType);
+	}
+
+	public static void Tap(GameObject go) { Do("tap #" + go.GetInstanceID()); }
 
 	public static void Do(params string[] commands)
 	{
