@@ -50,6 +50,7 @@ public class EndGameTests
 		Assert.Contains("Banner", RevMob.Showing);
 		Play.Do("tap BackButton");
 		Assert.NotNull(Play.Find("LoadingCanvas"));
+		Play.Do("wait 0.01");
 		Assert.Contains("Fullscreen", RevMob.Showing);
 		Play.Do("wait 1");
 		Assert.Equal("MainScene", Play.Scene());
@@ -65,6 +66,7 @@ public class EndGameTests
 		EndScreen(5);
 		Play.Do("tap RestartButton");
 		Assert.Equal(2, PlayerInfo.playCount);
+		Play.Do("wait 0.01");
 		Assert.Contains("Fullscreen", RevMob.Showing);
 		Play.Do("wait 1");
 		Assert.Equal("GameScene", Play.Scene());
