@@ -128,11 +128,7 @@ public class MenuTests
 	public void TappingWhatIsNotOnTheScreenSaysSo()
 	{
 		Play.ToMenu();
-		var output = new System.IO.StringWriter();
-		System.Console.SetOut(output);
-		Play.Do("tap Nothing", "tap StoreButton");
-		System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-		Assert.Contains("There is no 'Nothing' on the screen.", output.ToString());
+		Assert.Contains("There is no 'Nothing' on the screen.", Play.Output("tap Nothing", "tap StoreButton"));
 		Play.Do("wait 1");
 		Assert.Equal("StoreScene", Play.Scene());
 	}

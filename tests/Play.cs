@@ -61,6 +61,17 @@ static class Play
 		foreach (string command in commands) Commands.Run(command);
 	}
 
+	// What the commands print.
+	public static string Output(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { Do(commands); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string name) { return Find(name).GetComponentInChildren<Text>().text; }
 	public static string Scene() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
