@@ -191,7 +191,7 @@ public static class Commands
 	static string Describe(Image image)
 	{
 		Sprite sprite = image.overrideSprite;
-		string text = "image " + (sprite == null ? "(none)" : sprite.name);
+		string text = "image " + (sprite == null ? "(none)" : sprite.name != "" ? sprite.name : sprite.rect.width + "x" + sprite.rect.height);
 		if (image.color.a < 1f) text += " alpha " + image.color.a.ToString("0.##", CultureInfo.InvariantCulture);
 		return text;
 	}

@@ -57,6 +57,9 @@ public class GameTests
 			Assert.Equal(StageInfo.staticColumn[Key(stage)], grid.constraintCount);
 			Assert.Equal(StageInfo.staticGridSize[Key(stage)], grid.cellSize.x);
 			Assert.Equal(mode == GameType.MotionGrid, targetCat.GetComponent<MovetableCat>() != null);
+			string pose = string.Join(";", Play.Cats().Select(c => c.transform.localScale + " " + c.transform.localRotation));
+			Play.Do("wait 0.5");
+			Assert.Equal(mode == GameType.MotionGrid, pose != string.Join(";", Play.Cats().Select(c => c.transform.localScale + " " + c.transform.localRotation)));
 			break;
 		case GameType.Gravity:
 			Vector2 before = targetCat.GetComponent<Rigidbody2D>().totalForce;
