@@ -133,8 +133,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     [Serializable]
     public class PersistentCall
     {

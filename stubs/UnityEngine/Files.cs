@@ -17,11 +17,6 @@ namespace UnityEngine
 			Console.Out.WriteLine(message == null ? "Null" : message.ToString());
 		}
 
-		public static void LogWarning(object message)
-		{
-			Log(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Log(message);
@@ -205,7 +200,6 @@ namespace UnityEngine
 		public Rect rect { get; private set; }
 		public Rect textureRect { get { return rect; } }
 		// In pixels from the rect's bottom left corner.
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
@@ -213,7 +207,6 @@ namespace UnityEngine
 			sprite.name = texture.name;
 			sprite.texture = texture;
 			sprite.rect = rect;
-			sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
 			return sprite;
 		}
 	}
@@ -221,16 +214,12 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			AudioClip clip = new AudioClip();
 			clip.name = name;
 			clip.length = lengthSamples / (float)frequency;
-			clip.channels = channels;
-			clip.frequency = frequency;
 			return clip;
 		}
 	}
@@ -292,7 +281,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		public override bool keepWaiting { get { return !isDone; } }
 

@@ -126,45 +126,6 @@ namespace UnityEngine
 			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
 		}
 
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				// Entries of the rotation matrix that Euler builds (Ry * Rx * Rz).
-				float m12 = 2f * (y * z - w * x);
-				float ex = (float)Math.Asin(Math.Max(-1f, Math.Min(1f, -m12)));
-				float ey;
-				float ez;
-				if (Math.Abs(m12) < 0.99999f)
-				{
-					ey = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
-					ez = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
-				}
-				else
-				{
-					// Looking straight up or down: the turn about z is folded into y.
-					ey = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
-					ez = 0f;
-				}
-				return new Vector3(ToDegrees(ex), ToDegrees(ey), ToDegrees(ez));
-			}
-		}
-
-		static float ToDegrees(float radians)
-		{
-			float degrees = (float)(radians * 180.0 / Math.PI) % 360f;
-			if (degrees < 0f)
-			{
-				degrees += 360f;
-			}
-			else if (degrees == 0f)
-			{
-				// No "-0.0".
-				degrees = 0f;
-			}
-			return degrees;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
@@ -207,7 +168,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		public static Color Lerp(Color a, Color b, float t)
@@ -243,7 +203,6 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -255,11 +214,6 @@ namespace UnityEngine
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
-		}
-
-		public static float Lerp(float a, float b, float t)
-		{
-			return a + (b - a) * Clamp01(t);
 		}
 	}
 
