@@ -71,23 +71,11 @@ public static class Commands
 		GameObject found = null;
 		int id;
 		if (target.StartsWith("#") && int.TryParse(target.Substring(1), out id))
-			found = ActiveObjects().FirstOrDefault(go => go.GetInstanceID() == id);
+			found = Engine.ActiveObjects().FirstOrDefault(go => go.GetInstanceID() == id);
 		else
 			found = GameObject.Find(target);
 		if (found == null) Console.WriteLine("There is no '" + target + "' on the screen.");
 		return found;
-	}
-
-	static IEnumerable<GameObject> ActiveObjects()
-	{
-		return Engine.Roots.SelectMany(Tree).Where(go => go.activeInHierarchy);
-	}
-
-	static IEnumerable<GameObject> Tree(GameObject go)
-	{
-		yield return go;
-		for (int i = 0; i < go.transform.childCount; i++)
-			foreach (GameObject child in Tree(go.transform.GetChild(i).gameObject)) yield return child;
 	}
 
 	// The first handler from the object upward; an Image that takes no raycasts lets the finger through.
