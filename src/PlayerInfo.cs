@@ -30,12 +30,11 @@ public static class PlayerInfo
 
 	public static void LoadPlayerInfo() {
 		highStage = PlayerPrefs.GetInt("high_stage");
-		// A new player starts with 3 hearts; the other values default to 0, sound included, so a
-		// first run loads with sound off.
+		// A new player starts with 3 hearts and sound on; the other values default to 0.
 		heartCount = PlayerPrefs.GetInt("player_heart", 3);
 		playCount = PlayerPrefs.GetInt("player_play_count");
 		shareStatus = PlayerPrefs.GetInt("player_share_status");
-		soundFx = PlayerPrefs.GetInt("player_sound_toggle");
+		soundFx = PlayerPrefs.GetInt("player_sound_toggle", 1);
 		collectHeartDate = PlayerPrefs.GetString("collect_heart_date");
 
 		var collectString = PlayerPrefs.GetString("player_collection");

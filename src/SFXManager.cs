@@ -60,10 +60,13 @@ public class SFXManager : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// isOn starts true on every instance and is not read back from the saved setting, so the first
-	/// toggle always mutes.
-	/// </summary>
+	// follow the loaded sound setting
+	public void LoadSound() {
+		isOn = PlayerInfo.soundFx == 1;
+		GetComponent<AudioSource>().volume = isOn ? 1 : 0;
+	}
+
+	// toggle and save the sound setting
 	public void ToggleSound() {
 		if(isOn) {
 			PlayerInfo.UpdateSoundEffect(false);

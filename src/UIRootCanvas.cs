@@ -44,6 +44,7 @@ public class UIRootCanvas : MonoBehaviour {
 			SceneManager.GetActiveScene ().name == "StoreScene"
 		) {
 			PlayerInfo.LoadPlayerInfo ();
+			sfx.LoadSound ();
 		}
 	}
 

@@ -40,6 +40,7 @@ public class UIStore : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		PlayerInfo.LoadPlayerInfo();
+		sfx.LoadSound();
 		SetupCallback();
 
 		// If IAP is not ready yet, prices and enabled buttons are filled in later by

@@ -35,6 +35,20 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AGameMutedBeforeQuittingStartsMuted()
+	{
+		string folder = Play.ToMenu();
+		Play.Do("tap SoundCat");
+		Play.ToMenu(folder);
+		AudioSource audio = Play.Find("SFXManager").GetComponent<AudioSource>();
+		Assert.Equal(0f, audio.volume);
+		Assert.Equal("sound_off", Play.Find("SoundToggle").GetComponent<Image>().overrideSprite.name);
+		Play.Do("tap SoundCat");
+		Assert.Equal(1f, audio.volume);
+		Assert.Equal(1, PlayerPrefs.GetInt("player_sound_toggle", -1));
+	}
+
+	[Fact]
 	public void CreditsShowAndTitleTapsWaitTillTheyAreDismissed()
 	{
 		Play.ToMenu();

@@ -77,6 +77,7 @@ public class RulesTests
 		string folder = Play.Start();
 		PlayerInfo.LoadPlayerInfo();
 		Assert.Equal(3, PlayerInfo.heartCount);
+		Assert.Equal(1, PlayerInfo.soundFx);
 		Assert.Equal(DateTime.MinValue, PlayerInfo.GetPreviousCollectionDate());
 		PlayerInfo.collectionList.AddRange(new[] { 4, 9 });
 		PlayerInfo.shareStatus = 1;
