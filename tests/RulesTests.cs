@@ -16,7 +16,7 @@ public class RulesTests
 		Assert.InRange(StageInfo.catId, 0, 15);
 		Assert.Equal(new[] { StageInfo.catId }, PlayerInfo.collectionList);
 		Assert.Equal(4, StageInfo.totalCatCount);
-		Assert.False(PlayerPrefs.HasKey("player_play_count"));
+		Assert.Equal(-1, PlayerPrefs.GetInt("player_play_count", -1));
 	}
 
 	[Fact]

@@ -436,11 +436,6 @@ namespace UnityEngine
 			string value;
 			return stored.strings.TryGetValue(key, out value) ? value : defaultValue;
 		}
-
-		public static bool HasKey(string key)
-		{
-			return stored.ints.ContainsKey(key) || stored.strings.ContainsKey(key);
-		}
 	}
 
 	public static class Screen
