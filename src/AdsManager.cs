@@ -353,14 +353,11 @@ public class AdsManager : MonoBehaviour, IRevMobListener
         Debug.Log("RewardedVideoFinished.");
     }
 
-    /// <summary>
-    /// OnRevMobRewardVideoFinsihed is called without a null check, so it must be assigned before
-    /// any rewarded video completes.
-    /// </summary>
     public void RewardedVideoCompleted()
     {
         Debug.Log("RewardedVideoCompleted.");
-        OnRevMobRewardVideoFinsihed();
+        if(OnRevMobRewardVideoFinsihed != null)
+            OnRevMobRewardVideoFinsihed();
         if(OnRewardVideoFinished != null)
         {
             OnRewardVideoFinished();

@@ -120,6 +120,7 @@ public class FBManager : MonoBehaviour
 				+ "\nFacebook Page: https://www.facebook.com/evnozocatzoo";
 
 		UploadImage(www.texture, message);
+		www.Dispose();
 	}
 
 	public void ShareLinkToFB(System.Uri shareURL, string title, string message, System.Uri imageURL)
@@ -142,6 +143,7 @@ public class FBManager : MonoBehaviour
 			if(FB.IsInitialized)
 			{
 				LoadingManager.ShowLoading();
+				OnUploadedImage = null;
 				WWWForm form = new WWWForm();
 				byte [] texture_bytes = texture.EncodeToJPG();
 				// Upload a texture:
@@ -198,7 +200,7 @@ public class FBManager : MonoBehaviour
 					delegate (IAppRequestResult result) 
 					{
 						Debug.Log("Request ID: " + result.RequestID);
-						List<string> usersList = result.To.ToList();
+						List<string> usersList = result.To != null ? result.To.ToList() : new List<string>();
 						usersList.ForEach(delegate (string m) 
 						{ 
 							Debug.Log("Sent to: " + m); 
@@ -220,8 +222,12 @@ public class FBManager : MonoBehaviour
 				delegate (IGraphResult result) 
 				{
 					Debug.Log("Loaded All App Request Raw Result: " + result.RawResult);
+					if(!string.IsNullOrEmpty(result.Error))
+						return;
 					IDictionary<string,object> dic = result.ResultDictionary;
 					List<object> list = dic["data"] as List<object>;
+					if(list == null || list.Count == 0)
+						return;
 					IDictionary<string,object> appRequestDic = list[0] as IDictionary<string,object>;
 					IDictionary<string,object> fromDic = appRequestDic["from"] as IDictionary<string,object>;
 					
@@ -287,10 +293,11 @@ public class FBManager : MonoBehaviour
 
 	void OnFBLoginedWithReadPermission(ILoginResult loginResult)
 	{
-		if(loginResult.Error == null)
+		if(!loginResult.Cancelled && loginResult.Error == null)
 		{
 			Debug.Log("Login OK");
-			OnFBLoginSuccessful();
+			if(OnFBLoginSuccessful != null)
+				OnFBLoginSuccessful();
             FB.GetAppLink(OnFBGetApplink);
         }else
         {

@@ -97,7 +97,8 @@ public class MovetableCat : MonoBehaviour {
 			if(this.transform.localScale.x >= this.maxSize && this.transform.localScale.y >= this.maxSize) {
 				this.scaleDirection *= -1;
 			}else {
-				this.targetScale = this.baseScale * this.scaleSpeed * this.scaleDirection;
+				// Aims past maxSize, as shrinking aims past minSize, so the lerp reaches it and turns.
+				this.targetScale = this.baseScale * this.maxSize * this.scaleSpeed * this.scaleDirection;
 			}
 		}
 	}

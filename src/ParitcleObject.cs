@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Destroys its object destroyTime seconds after Start; isAutoDestroy is not checked.
+/// Destroys its object destroyTime seconds after Start when isAutoDestroy is set.
 /// </summary>
 public class ParitcleObject : MonoBehaviour {
 	public bool isAutoDestroy = true;
@@ -11,7 +11,8 @@ public class ParitcleObject : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(DestroySelf(destroyTime));
+		if(isAutoDestroy)
+			StartCoroutine(DestroySelf(destroyTime));
 	}
 	
 	// Update is called once per frame

@@ -68,9 +68,9 @@ public static class PlayerInfo
 	}
 
 	public static void UpdateCollectHeartDate() {
-		// Stored in the current culture's format; the parse in GetPreviousCollectionDate relies on
-		// the same culture.
-		PlayerPrefs.SetString("collect_heart_date", Convert.ToString(DateTime.Now));
+		// Stored in the invariant culture's format, which GetPreviousCollectionDate parses with,
+		// so a change of the device's locale does not break it.
+		PlayerPrefs.SetString("collect_heart_date", Convert.ToString(DateTime.Now, System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime GetPreviousCollectionDate() {
@@ -81,7 +81,7 @@ public static class PlayerInfo
 			return default(DateTime);
 		}
 
-		return Convert.ToDateTime(heartDateString);
+		return Convert.ToDateTime(heartDateString, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public static void UpdateSoundEffect(bool isOn) {

@@ -111,9 +111,8 @@ public class UIMotionMode : MonoBehaviour {
 			}
 		}
 		gameObject.SetActive(true); // show  motion mode
-		// Height is cell height times rows as a float, e.g. 10 cats in 4 columns gives 2.5 rows,
-		// so a partial last row gets a partial height.
-		gameObject.GetComponent<BoxCollider2D> ().size = new Vector2 (gLayout.cellSize.x * gLayout.constraintCount, gLayout.cellSize.y * ((float)remainCat/(float)gLayout.constraintCount)); // resize card layout
+		// Height is cell height times the rows the grid lays out, e.g. 10 cats in 4 columns gives 3 rows.
+		gameObject.GetComponent<BoxCollider2D> ().size = new Vector2 (gLayout.cellSize.x * gLayout.constraintCount, gLayout.cellSize.y * Mathf.CeilToInt((float)remainCat/(float)gLayout.constraintCount)); // resize card layout
 
 		// let UIMainScene.cs know motion mode is ready, and can continue to init spotlight mode
 		OnMotionGridInitCompleted.Invoke();

@@ -41,6 +41,10 @@ public class UIPortrait : MonoBehaviour {
 		gameObject.SetActive (false); // close portrait
 		// -1 marks that no portrait is open; saving after this would build a path with -1.
 		currentItemId = -1; // reset current item id
+		if (portrait.overrideSprite != null) {
+			Destroy (portrait.overrideSprite.texture); // the loaded texture and its sprite go with the portrait
+			Destroy (portrait.overrideSprite);
+		}
 		portrait.overrideSprite = null; // release image
 	}
 
@@ -65,6 +69,7 @@ public class UIPortrait : MonoBehaviour {
 			+ "\n" + "Android: https://android.example/apps/cat-game"
 			+ "\n" + "iOS: https://ios.example/apps/cat-game" 
 			+ "\n" + "Facebook Page: https://social.example/cat-game-page"); // share image with post
+		Destroy (texture2D); // the upload has encoded it already
 	}
 
 	// save button
@@ -96,11 +101,13 @@ public class UIPortrait : MonoBehaviour {
 		WWW www = new WWW (filepath);
 		yield return www;
 		// The sprite is built before the error check, so a failed load still sets a sprite from
-		// whatever texture WWW returns.
-		portarit.overrideSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width,www.texture.height), new Vector2(0.5f, 0.5f) );
+		// whatever texture WWW returns. Each read of www.texture makes a new texture, so it is read once.
+		Texture2D texture = www.texture;
+		portarit.overrideSprite = Sprite.Create(texture, new Rect(0, 0, texture.width,texture.height), new Vector2(0.5f, 0.5f) );
 		if (!string.IsNullOrEmpty (www.error)) {
 			Debug.Log (www.error);
 		}
+		www.Dispose ();
 	}
 
 	// save image to gallery
@@ -119,11 +126,13 @@ public class UIPortrait : MonoBehaviour {
 		yield return www;
 		Debug.Log ("NPBinding.MediaLibrary is null: " + (NPBinding.MediaLibrary == null));
 		Debug.Log ("WWW is null: " + (www == null));
-		Debug.Log ("www.texture is null: " + (www.texture == null));
+		Texture2D texture = www.texture;
+		www.Dispose ();
+		Debug.Log ("www.texture is null: " + (texture == null));
 		Debug.Log ("imageSavedCompleted is null: " + (imageSavedCompleted == null));
 		// Completion goes to OnMediaSaved, which dismisses the loading overlay opened in
 		// SavePortarit.
-		NPBinding.MediaLibrary.SaveImageToGallery (www.texture, imageSavedCompleted);
+		NPBinding.MediaLibrary.SaveImageToGallery (texture, imageSavedCompleted);
 	}
 	private void OnMediaSaved (bool isSaved){
 		// Dismissed first so the result dialog shows without the overlay.

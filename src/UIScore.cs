@@ -26,7 +26,7 @@ public class UIScore : MonoBehaviour
         {
 			// Steps by growthRate each frame; the checks below clamp overshoot so the shown value
 			// stops exactly on score.
-			displayScore += (int)(growthRate * growthRateMultiply);
+			displayScore += growthRate;
             if (growthRate < 0 && displayScore < score)
             {
                 displayScore = score;

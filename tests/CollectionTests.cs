@@ -32,8 +32,11 @@ public class CollectionTests
 		Assert.Null(Play.Find("Portrait"));
 		Play.Do("tap 4", "wait 0.1");
 		Assert.Equal("cat4_portrait", Sprite("PortraitImage"));
-		Play.Do("tap CloseButton");
+		UnityEngine.Sprite shown = Play.Find("PortraitImage").GetComponent<Image>().overrideSprite;
+		Texture2D texture = shown.texture;
+		Play.Do("tap CloseButton", "wait 0.1");
 		Assert.Null(Play.Find("Portrait"));
+		Assert.True(shown == null && texture == null);
 	}
 
 	[Fact]

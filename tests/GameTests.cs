@@ -87,6 +87,23 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AGrowingMotionCatTurnsBackAtItsMaxSize()
+	{
+		Play.Round(GameType.MotionGrid, CatType.NORMAL, 9);
+		MovetableCat cat = Play.Target().GetComponent<MovetableCat>();
+		cat.motionType = MotionType.Scale;
+		cat.scaleSpeed = 1.1f;
+		cat.scaleDirection = 1;
+		bool turned = false;
+		for (int step = 0; step < 30 && !turned; step++)
+		{
+			Play.Do("wait 0.1");
+			turned = cat.scaleDirection == -1;
+		}
+		Assert.True(turned);
+	}
+
+	[Fact]
 	public void PickingTheTargetGoesToTheNextStage()
 	{
 		Play.Round(GameType.StaticGrid, CatType.POSE_1);

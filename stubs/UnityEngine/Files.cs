@@ -225,7 +225,7 @@ namespace UnityEngine
 	}
 
 	// Loads at once: files and entries of a zip archive; there is no network.
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
@@ -283,6 +283,11 @@ namespace UnityEngine
 
 
 		public override bool keepWaiting { get { return !isDone; } }
+
+		public void Dispose()
+		{
+			bytes = new byte[0];
+		}
 
 		public Texture2D texture
 		{
