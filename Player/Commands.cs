@@ -28,9 +28,11 @@ public static class Commands
 			Look();
 			return true;
 		case "tap":
+			Engine.RunStarts();
 			Tap(rest);
 			break;
 		case "drag":
+			Engine.RunStarts();
 			Drag(rest);
 			break;
 		case "wait":

@@ -23,9 +23,10 @@ public class MenuTests
 	[Fact]
 	public void SoundCatMutesAndUnmutes()
 	{
-		Play.ToMenu();
+		Play.Start();
+		Play.Do("tap Splash");
 		AudioSource audio = Play.Find("SFXManager").GetComponent<AudioSource>();
-		Play.Do("tap SoundCat");
+		Assert.DoesNotContain("Exception", Play.Output("tap SoundCat"));
 		Assert.Equal(0f, audio.volume);
 		Assert.Equal("sound_off", Play.Find("SoundToggle").GetComponent<Image>().overrideSprite.name);
 		Assert.Equal(0, PlayerPrefs.GetInt("player_sound_toggle", -1));
