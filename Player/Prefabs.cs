@@ -15,7 +15,7 @@ static class Prefabs
 		Engine.RegisterPrefab("Prefabs/SFXManager", SFXManager);
 		Engine.RegisterPrefab("Prefabs/AdsManager", () => new GameObject("AdsManager", typeof(AdsManager)));
 		Engine.RegisterPrefab("Prefabs/FBManager", () => new GameObject("FBManager", typeof(FBManager)));
-		Engine.RegisterPrefab("Prefabs/ClickEffectv2", () => new GameObject("ClickEffectv2", typeof(ParticleSystem), typeof(ParitcleObject)));
+		Engine.RegisterPrefab("Prefabs/ClickEffectv2", () => new GameObject("ClickEffectv2", typeof(ParticleSystem), typeof(ParticleObject)));
 	}
 
 	static GameObject IngameCat()

@@ -1,5 +1,5 @@
 /// <summary>
-/// MovetableCat parses 0 or 1, so Rotate and Scale come first.
+/// MovableCat parses 0 or 1, so Rotate and Scale come first.
 /// </summary>
 public enum MotionType {
 	Rotate,

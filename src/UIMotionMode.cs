@@ -98,7 +98,7 @@ public class UIMotionMode : MonoBehaviour {
 			catObj.transform.SetParent (gameObject.transform); // dock to the static mode card layout
 			catObj.transform.localScale = Vector3.one; // exact local scale
 			catObj.transform.localPosition = Vector3.zero; // reset to zero will be arrange by GridLayoutGroup
-			catObj.AddComponent<MovetableCat> (); // make it movable
+			catObj.AddComponent<MovableCat> (); // make it movable
 			// The target is spawned last and then moved to a random sibling index, so its grid
 			// cell is random while the fakes keep their order.
 			if (i == remainCat - 1) { // 1 of card will be the target one

@@ -56,7 +56,7 @@ public class GameTests
 			GridLayoutGroup grid = Play.Find(mode == GameType.StaticGrid ? "StaticMode" : "MotionMode").GetComponent<GridLayoutGroup>();
 			Assert.Equal(StageInfo.staticColumn[Key(stage)], grid.constraintCount);
 			Assert.Equal(StageInfo.staticGridSize[Key(stage)], grid.cellSize.x);
-			Assert.Equal(mode == GameType.MotionGrid, targetCat.GetComponent<MovetableCat>() != null);
+			Assert.Equal(mode == GameType.MotionGrid, targetCat.GetComponent<MovableCat>() != null);
 			string pose = string.Join(";", Play.Cats().Select(c => c.transform.localScale + " " + c.transform.localRotation));
 			Play.Do("wait 0.5");
 			Assert.Equal(mode == GameType.MotionGrid, pose != string.Join(";", Play.Cats().Select(c => c.transform.localScale + " " + c.transform.localRotation)));
@@ -90,7 +90,7 @@ public class GameTests
 	public void AGrowingMotionCatTurnsBackAtItsMaxSize()
 	{
 		Play.Round(GameType.MotionGrid, CatType.NORMAL, 9);
-		MovetableCat cat = Play.Target().GetComponent<MovetableCat>();
+		MovableCat cat = Play.Target().GetComponent<MovableCat>();
 		cat.motionType = MotionType.Scale;
 		cat.scaleSpeed = 1.1f;
 		cat.scaleDirection = 1;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Destroys its object destroyTime seconds after Start when isAutoDestroy is set.
 /// </summary>
-public class ParitcleObject : MonoBehaviour {
+public class ParticleObject : MonoBehaviour {
 	public bool isAutoDestroy = true;
 	public float destroyTime = 1f;
 

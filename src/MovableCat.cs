@@ -4,7 +4,7 @@ using UnityEngine.UI;
 [RequireComponent(typeof(CatObject))]
 [RequireComponent(typeof(Rigidbody2D))]
 [RequireComponent(typeof(CircleCollider2D))]
-public class MovetableCat : MonoBehaviour {
+public class MovableCat : MonoBehaviour {
 	public MotionType motionType;
 
 	private Vector3 targetScale;
