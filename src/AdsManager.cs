@@ -41,8 +41,8 @@ public class AdsManager : MonoBehaviour, IRevMobListener
 
     public static AdsManager instance;
 
-    public System.Action OnRevModInitilized;
-    public System.Action OnRevMobRewardVideoFinsihed;
+    public System.Action OnRevMobInitialized;
+    public System.Action OnRevMobRewardVideoFinished;
     private System.Action OnUserClosedAds;
 
     public System.Action OnRewardVideoFinished;
@@ -78,7 +78,7 @@ public class AdsManager : MonoBehaviour, IRevMobListener
     /// Only checks that Start returned an object. The session can still be pending until
     /// SessionIsStarted runs.
     /// </summary>
-    public bool IsRevMobInitilized()
+    public bool IsRevMobInitialized()
     {
         if(revMob == null)
             return false;
@@ -242,7 +242,7 @@ public class AdsManager : MonoBehaviour, IRevMobListener
     {
         // The flag is set before the callback, so the callback can request ads straight away.
         isSessionStarted = true;
-        if(OnRevModInitilized != null) OnRevModInitilized();
+        if(OnRevMobInitialized != null) OnRevMobInitialized();
         Debug.Log("Session started.");
     }
 
@@ -356,8 +356,8 @@ public class AdsManager : MonoBehaviour, IRevMobListener
     public void RewardedVideoCompleted()
     {
         Debug.Log("RewardedVideoCompleted.");
-        if(OnRevMobRewardVideoFinsihed != null)
-            OnRevMobRewardVideoFinsihed();
+        if(OnRevMobRewardVideoFinished != null)
+            OnRevMobRewardVideoFinished();
         if(OnRewardVideoFinished != null)
         {
             OnRewardVideoFinished();

@@ -28,7 +28,7 @@ public static class CatConstants {
     /// </summary>
     public static GameStatus currentGameStatus = GameStatus.Menu;
 
-    public static Sprite LoadMiscIamgeFromResource(string fileName)
+    public static Sprite LoadMiscImageFromResource(string fileName)
     {
         return Resources.Load<Sprite>(MISC_IMAGE_PATH + fileName);
     }
@@ -39,7 +39,7 @@ public static class CatConstants {
         return Resources.Load<Sprite>(STATIC_IMAGE_PATH + filenameWithId);
     }
 
-    public static List<Sprite> LoadAnimationImageFromResoucrs(CatType type, string filename)
+    public static List<Sprite> LoadAnimationImageFromResources(CatType type, string filename)
     {
         List<Sprite> sprites = new List<Sprite>();
         return sprites;

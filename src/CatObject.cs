@@ -146,7 +146,7 @@ public class CatObject : MonoBehaviour, IPointerClickHandler, IBeginDragHandler,
 	/// <summary>
 	/// Removes every cat except the target, keyed on both catId and type.
 	/// </summary>
-	public void CheckAndDestory() {
+	public void CheckAndDestroy() {
 		if(StageInfo.catId == catId && StageInfo.targetCatType == type) {
 			return;
 		}else {

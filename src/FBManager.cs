@@ -94,7 +94,7 @@ public class FBManager : MonoBehaviour
 				if(FB.IsInitialized)
 				{
 					LoadingManager.ShowLoading();
-					StartCoroutine(ShareFBWithSteamingImage());
+					StartCoroutine(ShareFBWithStreamingImage());
 				}
 			}else
 			{
@@ -107,7 +107,7 @@ public class FBManager : MonoBehaviour
 	}
 	
 
-	IEnumerator ShareFBWithSteamingImage()
+	IEnumerator ShareFBWithStreamingImage()
 	{
 		string filepath = "jar:file://" + Application.dataPath + "!/assets/Banners/fb_catzoo_banner.jpg";
 		Debug.Log("Loading file: " + filepath);
@@ -358,7 +358,7 @@ public class FBManager : MonoBehaviour
 		}
 	}
 
-	void OnFBAppInivited(IAppInviteResult result)
+	void OnFBAppInvited(IAppInviteResult result)
 	{
 		if(result.Cancelled)
 		{

@@ -8,7 +8,7 @@ public class UICounterBar : MonoBehaviour
     float timeLeft = 15;
     float seconds = 15;
     float minutes;
-    float miliseconds;
+    float hundredths;
     Slider slider;
     private bool isStart;
     private Action timerEnd;
@@ -32,11 +32,11 @@ public class UICounterBar : MonoBehaviour
     void Update()
     {
         if (isStart) {
-            // miliseconds counts hundredths: it drops 100 per second, and at 0 one label second
+            // hundredths drops 100 per second, and at 0 one label second
             // ticks off and it refills to 100. This drives the label only.
-            miliseconds -= Time.deltaTime * 100;
+            hundredths -= Time.deltaTime * 100;
 
-            if (miliseconds <= 0) {
+            if (hundredths <= 0) {
                 // On wrap, seconds go to 59 and minutes drop. minutes is never displayed.
                 if (seconds <= 0) {
                     minutes--;
@@ -46,7 +46,7 @@ public class UICounterBar : MonoBehaviour
                     seconds --;
                 }
 
-                miliseconds = 100;
+                hundredths = 100;
             }
 
             // timeLeft alone drives the slider, the colours and the finish check.
@@ -59,17 +59,17 @@ public class UICounterBar : MonoBehaviour
             if (timeLeft <= 0 && timerEnd != null) {
                 timerEnd();
                 seconds = 0;
-                miliseconds = 0;
+                hundredths = 0;
             }
 
-            double digit2 = System.Math.Round(miliseconds, 2);
+            double digit2 = System.Math.Round(hundredths, 2);
             // At 5 s or less the label shows seconds:hundredths, padded with "0" below 10, e.g. 3
             // s and 7.25 give 3:07.25".
             if (seconds <= 5) {
                 if (digit2 < 10) {
-                    countLbl.text = string.Format("{0}:{1}\"", seconds, "0" + System.Math.Round(miliseconds, 2));
+                    countLbl.text = string.Format("{0}:{1}\"", seconds, "0" + System.Math.Round(hundredths, 2));
                 } else {
-                    countLbl.text = string.Format("{0}:{1}\"", seconds, System.Math.Round(miliseconds, 2));
+                    countLbl.text = string.Format("{0}:{1}\"", seconds, System.Math.Round(hundredths, 2));
                 }
             } else {
                 countLbl.text = string.Format("{0}", seconds);

@@ -77,33 +77,33 @@ public class UIPortrait : MonoBehaviour {
 		if (sfx != null) {
 			sfx.PlaySFX (SFXType.Common);
 		}
-		SavePortarit (currentItemId);
+		SavePortrait (currentItemId);
 	}
 
 	// load and show the portrait
 	public void ShowPortrait(int itemId) {
 		currentItemId = itemId; // save current item id
 		gameObject.SetActive (true); // show portrait
-		LoadPortarit (portrait, currentItemId); // load pic
+		LoadPortrait (portrait, currentItemId); // load pic
 	}
 
 	// load image from local
-	public void LoadPortarit(Image portarit, int catId) {
+	public void LoadPortrait(Image portraitImage, int catId) {
 		// This jar path reaches files inside the Android package; on other platforms the same path
 		// would not resolve.
 		string catPortraitPath = "jar:file://" + Application.dataPath + "!/assets/Portraits/" + catId + "/cat" + catId + "_portrait.jpg";
 		Debug.Log ("Loading file: " + catPortraitPath);
-		StartCoroutine (LoadImageFromSteamingAssets(catPortraitPath, portarit));
+		StartCoroutine (LoadImageFromStreamingAssets(catPortraitPath, portraitImage));
 	}
 
 	// library support path https://docs.unity3d.com/ScriptReference/WWW-ctor.html
-	IEnumerator LoadImageFromSteamingAssets(string filepath, Image portarit) {
+	IEnumerator LoadImageFromStreamingAssets(string filepath, Image portraitImage) {
 		WWW www = new WWW (filepath);
 		yield return www;
 		// The sprite is built before the error check, so a failed load still sets a sprite from
 		// whatever texture WWW returns. Each read of www.texture makes a new texture, so it is read once.
 		Texture2D texture = www.texture;
-		portarit.overrideSprite = Sprite.Create(texture, new Rect(0, 0, texture.width,texture.height), new Vector2(0.5f, 0.5f) );
+		portraitImage.overrideSprite = Sprite.Create(texture, new Rect(0, 0, texture.width,texture.height), new Vector2(0.5f, 0.5f) );
 		if (!string.IsNullOrEmpty (www.error)) {
 			Debug.Log (www.error);
 		}
@@ -111,16 +111,16 @@ public class UIPortrait : MonoBehaviour {
 	}
 
 	// save image to gallery
-	public void SavePortarit(int catId) {
+	public void SavePortrait(int catId) {
 		LoadingManager.ShowLoading ();
 		// Uses streamingAssetsPath here, unlike the jar path used for loading, so save and load
 		// may read different locations per platform.
 		string catPortraitPath = Application.streamingAssetsPath + "/Portraits/" + catId + "/cat" + catId + "_portrait.jpg";
 		Debug.Log ("Saving file: " + catPortraitPath);
-		StartCoroutine (SaveImageFromSteamingAssets(catPortraitPath));
+		StartCoroutine (SaveImageFromStreamingAssets(catPortraitPath));
 	}
 
-	IEnumerator SaveImageFromSteamingAssets(string filepath) {
+	IEnumerator SaveImageFromStreamingAssets(string filepath) {
 		Debug.Log ("File Path: " + filepath);
 		WWW www = new WWW (filepath);
 		yield return www;
@@ -131,7 +131,7 @@ public class UIPortrait : MonoBehaviour {
 		Debug.Log ("www.texture is null: " + (texture == null));
 		Debug.Log ("imageSavedCompleted is null: " + (imageSavedCompleted == null));
 		// Completion goes to OnMediaSaved, which dismisses the loading overlay opened in
-		// SavePortarit.
+		// SavePortrait.
 		NPBinding.MediaLibrary.SaveImageToGallery (texture, imageSavedCompleted);
 	}
 	private void OnMediaSaved (bool isSaved){

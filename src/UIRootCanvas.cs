@@ -35,8 +35,8 @@ public class UIRootCanvas : MonoBehaviour {
 		) {
 			// Covers the case where the ad SDK was ready before this scene loaded, when the init
 			// event has already fired and would not show the banner.
-			if (ads.IsRevMobInitilized ()) {
-				OnRevModInitilized ();
+			if (ads.IsRevMobInitialized ()) {
+				OnRevMobInitialized ();
 			}
 		}
 		// Player data is loaded only in the main and store scenes.
@@ -231,16 +231,16 @@ public class UIRootCanvas : MonoBehaviour {
 
 	// about adsmanager callback
 	void SetupCallback() {
-		ads.OnRevModInitilized += OnRevModInitilized;
-		ads.OnRevMobRewardVideoFinsihed += OnRevMobRewardVideoFinsihed;
+		ads.OnRevMobInitialized += OnRevMobInitialized;
+		ads.OnRevMobRewardVideoFinished += OnRevMobRewardVideoFinished;
 	}
 	// release about adsmanager callback
 	void ReleaseCallback() {
-		ads.OnRevModInitilized -= OnRevModInitilized;
-		ads.OnRevMobRewardVideoFinsihed -= OnRevMobRewardVideoFinsihed;
+		ads.OnRevMobInitialized -= OnRevMobInitialized;
+		ads.OnRevMobRewardVideoFinished -= OnRevMobRewardVideoFinished;
 	}
 	// rev mod init and loaded banner, shed banner after 
-	void OnRevModInitilized () {
+	void OnRevMobInitialized () {
 		if (SceneManager.GetActiveScene ().name == "GameScene" || 
 		    SceneManager.GetActiveScene ().name == "CollectionScene") {
 			Debug.Log ("@@@@@RevMod Initilized and going to call ShowBanner");
@@ -248,7 +248,7 @@ public class UIRootCanvas : MonoBehaviour {
 		}
 	}	
 	// (callback from adsmanager), update heart / dismiss loading to enable control of WING
-	void OnRevMobRewardVideoFinsihed() {
+	void OnRevMobRewardVideoFinished() {
 		PlayerInfo.UpdateCollectHeartDate ();
 		LoadingManager.DismissLoading ();
 

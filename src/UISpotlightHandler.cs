@@ -14,15 +14,15 @@ public class UISpotlightHandler : MonoBehaviour {
 
 	// set spotlight size by gridlayout x
 	public void InitSpotlight(int sizeY) {
-		float multipl = 1.5f;
+		float multiplier = 1.5f;
 		// Width is 1.5 times the height, e.g. 200 gives 300 by 200.
-		GetComponent<RectTransform> ().sizeDelta = new Vector2 (multipl * sizeY, sizeY);
+		GetComponent<RectTransform> ().sizeDelta = new Vector2 (multiplier * sizeY, sizeY);
 	}
 
 	// set spotlight size by gridlayout x
-	public void SetSpotligtSize(int sizeY) {
-		float multipl = 1.5f;
-		GetComponent<RectTransform> ().sizeDelta = new Vector2 (multipl * sizeY, sizeY);
+	public void SetSpotlightSize(int sizeY) {
+		float multiplier = 1.5f;
+		GetComponent<RectTransform> ().sizeDelta = new Vector2 (multiplier * sizeY, sizeY);
 	}
 
 	// Use this for initialization

@@ -17,10 +17,10 @@ public class UISpotlightMode : MonoBehaviour {
 			currentStage = 100;
 		}
 		// Stage index from 1 to 25, as in the other modes; it also picks the spotlight size.
-		int multipler = (int)System.Math.Ceiling (currentStage / 4.0); // multipler
+		int dictIndex = (int)System.Math.Ceiling (currentStage / 4.0);
 
 		// count current stage total cat
-		int remainCat = StageInfo.staticTotalCat[multipler];
+		int remainCat = StageInfo.staticTotalCat[dictIndex];
 
 		// extract info
 		gLayout.cellSize = new Vector2 (StageInfo.staticGridSize[(int)System.Math.Ceiling (currentStage / 4.0)], StageInfo.staticGridSize[(int)System.Math.Ceiling (currentStage / 4.0)]);
@@ -99,14 +99,14 @@ public class UISpotlightMode : MonoBehaviour {
 
 		// let UIMainScene.cs know motion mode is ready, and can continue to init spotlight mode
 		OnInitCompleted.Invoke();
-		spotlightHandler.InitSpotlight (StageInfo.spotlightSize [multipler]); // init spotlight in tile view
+		spotlightHandler.InitSpotlight (StageInfo.spotlightSize [dictIndex]); // init spotlight in tile view
 		gameObject.SetActive (true); // show spotlight mode
 	}
 
 	// set spotlight size to biggest, because static mode grid layout will change position when shuffing
 	public void SpotlightEndGame() {
 		// 9999 makes the spotlight big enough to show the whole grid.
-		spotlightHandler.SetSpotligtSize (9999);
+		spotlightHandler.SetSpotlightSize (9999);
 	}
 
 	// Use this for initialization

@@ -132,7 +132,7 @@ public class UIStore : MonoBehaviour {
 	/// <summary>
 	/// Each finished video adds three hearts, with no once-only guard.
 	/// </summary>
-	void OnRevMobRewardVideoFinsihed() {
+	void OnRevMobRewardVideoFinished() {
 		PlayerInfo.heartCount += 3;
 		PlayerInfo.UpdateHeartCount(PlayerInfo.heartCount);
 		PlayerInfo.LoadHeartCount();
@@ -158,12 +158,12 @@ public class UIStore : MonoBehaviour {
 	private void SetupCallback() {
 		fb.OnFBShareSuccessful += OnFBShareSuccessful;
 		iap.OnIAPInitialized += OnIAPInitialized;
-		ads.OnRevMobRewardVideoFinsihed += OnRevMobRewardVideoFinsihed;
+		ads.OnRevMobRewardVideoFinished += OnRevMobRewardVideoFinished;
 	}
 
 	private void ReleaseCallback() {
 		fb.OnFBShareSuccessful -= OnFBShareSuccessful;
 		iap.OnIAPInitialized -= OnIAPInitialized;
-		ads.OnRevMobRewardVideoFinsihed -= OnRevMobRewardVideoFinsihed;
+		ads.OnRevMobRewardVideoFinished -= OnRevMobRewardVideoFinished;
 	}
 }

@@ -6,12 +6,12 @@ public class UITitleCat : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector2 Random_Force;
-		Random_Force = new Vector2();
+		Vector2 randomForce;
+		randomForce = new Vector2();
 		// Each force component is an int in the range -200 to 199.
-		Random_Force.x = Random.Range(-200, 200);
-		Random_Force.y = Random.Range(-200, 200);
-		GetComponent<ConstantForce2D>().force = Random_Force;
+		randomForce.x = Random.Range(-200, 200);
+		randomForce.y = Random.Range(-200, 200);
+		GetComponent<ConstantForce2D>().force = randomForce;
 	}
 	
 	// Update is called once per frame
