@@ -98,7 +98,7 @@ public static class StageInfo
         if (currentStage <= 100) {
             // Stage 1 reads key 1. Stages above 100 use key 25, since ceil(101 / 4) = 26 has no
             // entry.
-            totalCatCount = staticTotalCat[(int)System.Math.Ceiling((double)currentStage / (double)4)];
+            totalCatCount = staticTotalCat[(int)System.Math.Ceiling(currentStage / 4.0)];
         } else {
             totalCatCount = staticTotalCat[25];
         }
@@ -121,7 +121,7 @@ public static class StageInfo
         targetCatType = RandCatType();
 
         if (currentStage <= 100) {
-            totalCatCount = staticTotalCat[(int)System.Math.Ceiling((double)currentStage / (double)4)];
+            totalCatCount = staticTotalCat[(int)System.Math.Ceiling(currentStage / 4.0)];
         } else {
             totalCatCount = staticTotalCat[25];
         }

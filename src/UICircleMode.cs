@@ -19,7 +19,7 @@ public class UICircleMode : MonoBehaviour
             level = 100;
         }
         // e.g. stage 10 gives ceil(10 / 4) = 3.
-        int index = (int)Math.Ceiling((double)level / (double)4);
+        int index = (int)Math.Ceiling(level / 4.0);
         
         Debug.Log("@@@Index : " + index);
         int smallCircleCatCnt = StageInfo.smallCircleCat[index];
@@ -104,7 +104,7 @@ public class UICircleMode : MonoBehaviour
         }
 
         for (int x = 0; x < smallCircleCatCnt; x++) {
-            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject) as GameObject;
+            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject);
             go.transform.SetParent(gameObject.transform);
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
@@ -132,7 +132,7 @@ public class UICircleMode : MonoBehaviour
 
         for (int x = 0; x < midCircleCatCnt; x++)
         {
-            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject) as GameObject;
+            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject);
             go.transform.SetParent(gameObject.transform);
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
@@ -156,7 +156,7 @@ public class UICircleMode : MonoBehaviour
 
         for (int x = 0; x < largeCircleCatCnt; x++)
         {
-            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject) as GameObject;
+            GameObject go = Instantiate(Resources.Load("Prefabs/IngameCat") as GameObject);
             go.transform.SetParent(gameObject.transform);
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;

@@ -14,7 +14,7 @@ public class UIClickEffect : MonoBehaviour
     void Update () 
     {
         if (Input.GetMouseButtonDown(0)) {
-            GameObject go = Instantiate(Resources.Load("Prefabs/ClickEffectv2") as GameObject) as GameObject;
+            GameObject go = Instantiate(Resources.Load("Prefabs/ClickEffectv2") as GameObject);
             Vector3 worldPos = Camera.main.ScreenToViewportPoint(Input.mousePosition);
             go.name = "ClickParticleEffect";
             go.transform.SetParent(myCanvas.transform);

@@ -113,7 +113,7 @@ public class UIGravityMode : MonoBehaviour {
 			// Layer 12 is set on every falling cat; physics and raycast filtering by layer depend
 			// on this number.
 			catObj.layer = 12; // dynamic layer
-			catObj.GetComponent<RectTransform> ().sizeDelta = new Vector2 ((float)StageInfo.gravityCatSize [dictIndex], (float)StageInfo.gravityCatSize [dictIndex]); // decide accroding to stage
+			catObj.GetComponent<RectTransform> ().sizeDelta = new Vector2 (StageInfo.gravityCatSize [dictIndex], StageInfo.gravityCatSize [dictIndex]); // decide accroding to stage
 			// The random push of up to 10000 on each axis spreads cats sideways, so ones from the
 			// same spawn point do not stack.
 			catObj.GetComponent <Rigidbody2D> ().AddForce (new Vector2 (Random.Range(-10000f, 10000f), Random.Range(-10000f, 10000f))); // let it fall land 

@@ -6,12 +6,8 @@ public class UITitleCat : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector2 randomForce;
-		randomForce = new Vector2();
 		// Each force component is an int in the range -200 to 199.
-		randomForce.x = Random.Range(-200, 200);
-		randomForce.y = Random.Range(-200, 200);
-		GetComponent<ConstantForce2D>().force = randomForce;
+		GetComponent<ConstantForce2D>().force = new Vector2(Random.Range(-200, 200), Random.Range(-200, 200));
 	}
 	
 	// Update is called once per frame
