@@ -14,30 +14,30 @@ public static class PlayerInfo
 	public static string collectHeartDate = string.Empty;
 
 	public static void SavePlayerInfo() {
-		PlayerPrefs.SetInt("high_stage", highStage);
-		PlayerPrefs.SetInt("player_heart", heartCount);
-		PlayerPrefs.SetInt("player_play_count", playCount);
-		PlayerPrefs.SetInt("player_share_status", shareStatus);
-		PlayerPrefs.SetInt("player_sound_toggle", soundFx);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_HIGH_STAGE_KEY, highStage);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_HEART_KEY, heartCount);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_PLAY_COUNT_KEY, playCount);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_SHARE_STATUS, shareStatus);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_SOUND_TOGGLE, soundFx);
 
 		// An empty list is never written, so the collection stored earlier stays in place.
 		if(collectionList.Count != 0) {
 			var collectionString = String.Join(",", collectionList.Select(m => m.ToString()).ToArray());
 			Debug.Log("Collection List: " + collectionString);
-			PlayerPrefs.SetString("player_collection", collectionString);
+			PlayerPrefs.SetString(CatConstants.PLAYER_COLLECTION_KEY, collectionString);
 		}
 	}
 
 	public static void LoadPlayerInfo() {
-		highStage = PlayerPrefs.GetInt("high_stage");
+		highStage = PlayerPrefs.GetInt(CatConstants.PLAYER_HIGH_STAGE_KEY);
 		// A new player starts with 3 hearts and sound on; the other values default to 0.
-		heartCount = PlayerPrefs.GetInt("player_heart", 3);
-		playCount = PlayerPrefs.GetInt("player_play_count");
-		shareStatus = PlayerPrefs.GetInt("player_share_status");
-		soundFx = PlayerPrefs.GetInt("player_sound_toggle", 1);
-		collectHeartDate = PlayerPrefs.GetString("collect_heart_date");
+		heartCount = PlayerPrefs.GetInt(CatConstants.PLAYER_HEART_KEY, 3);
+		playCount = PlayerPrefs.GetInt(CatConstants.PLAYER_PLAY_COUNT_KEY);
+		shareStatus = PlayerPrefs.GetInt(CatConstants.PLAYER_SHARE_STATUS);
+		soundFx = PlayerPrefs.GetInt(CatConstants.PLAYER_SOUND_TOGGLE, 1);
+		collectHeartDate = PlayerPrefs.GetString(CatConstants.PLAYER_COLLECT_HEART_DATE);
 
-		var collectString = PlayerPrefs.GetString("player_collection");
+		var collectString = PlayerPrefs.GetString(CatConstants.PLAYER_COLLECTION_KEY);
 
 		if (!String.IsNullOrEmpty(collectString))
 		{
@@ -51,7 +51,7 @@ public static class PlayerInfo
 	}
 
 	public static int GetShareStatus() {
-		return PlayerPrefs.GetInt("player_share_status");
+		return PlayerPrefs.GetInt(CatConstants.PLAYER_SHARE_STATUS);
 	}
 
 	/// <summary>
@@ -59,22 +59,22 @@ public static class PlayerInfo
 	/// runs.
 	/// </summary>
 	public static void UpdateHeartCount(int heartCount) {
-		PlayerPrefs.SetInt("player_heart", heartCount);
+		PlayerPrefs.SetInt(CatConstants.PLAYER_HEART_KEY, heartCount);
 	}
 
 	public static int LoadHeartCount() {
 		// No default here, so a missing key gives 0 hearts, not the 3 used in LoadPlayerInfo.
-		return heartCount = PlayerPrefs.GetInt("player_heart");
+		return heartCount = PlayerPrefs.GetInt(CatConstants.PLAYER_HEART_KEY);
 	}
 
 	public static void UpdateCollectHeartDate() {
 		// Stored in the invariant culture's format, which GetPreviousCollectionDate parses with,
 		// so a change of the device's locale does not break it.
-		PlayerPrefs.SetString("collect_heart_date", Convert.ToString(DateTime.Now, System.Globalization.CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(CatConstants.PLAYER_COLLECT_HEART_DATE, Convert.ToString(DateTime.Now, System.Globalization.CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime GetPreviousCollectionDate() {
-		var heartDateString = PlayerPrefs.GetString("collect_heart_date");
+		var heartDateString = PlayerPrefs.GetString(CatConstants.PLAYER_COLLECT_HEART_DATE);
 
 		if(heartDateString == string.Empty) {
 			// When no date is stored, returns DateTime.MinValue.
@@ -86,10 +86,10 @@ public static class PlayerInfo
 
 	public static void UpdateSoundEffect(bool isOn) {
 		if(isOn) {
-			PlayerPrefs.SetInt("player_sound_toggle", 1);	
+			PlayerPrefs.SetInt(CatConstants.PLAYER_SOUND_TOGGLE, 1);	
 			soundFx = 1;
 		}else {
-			PlayerPrefs.SetInt("player_sound_toggle", 0);	
+			PlayerPrefs.SetInt(CatConstants.PLAYER_SOUND_TOGGLE, 0);	
 			soundFx = 0;
 		}
 

@@ -157,7 +157,7 @@ public static class StageInfo
         } else if (currentStage == 99) {
             catId = 31;
         } else {
-            catId = UnityEngine.Random.Range(0, 32);
+            catId = UnityEngine.Random.Range(0, CatConstants.TOTAL_CAT_COUNT);
         }
         return catId;
     }

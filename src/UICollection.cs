@@ -9,7 +9,7 @@ public class UICollection : MonoBehaviour
     void Start()
     {
         // 32 slots, one for each id from 0 to 31, the full range GetCatId can return.
-        for (int x = 0; x < 32; x += 1)
+        for (int x = 0; x < CatConstants.TOTAL_CAT_COUNT; x += 1)
         {
             GameObject go = Instantiate(collectionTemplate);
             // Clones share the template's parent so they sit in the same layout. They are
