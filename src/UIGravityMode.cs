@@ -130,7 +130,7 @@ public class UIGravityMode : MonoBehaviour {
 		}
 	}
 
-	// cut off the process, used by GravityClickable
+	// cut off the process, used by GameBehaviour
 	public void SetGameEnd(bool target) {
 		isGameEnd = target;
 	}

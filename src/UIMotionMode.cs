@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class UIMotionMode : MonoBehaviour {
 
-	public GridLayoutGroup gLayout; // for spotlight mode
+	public GridLayoutGroup gLayout; // for grid layout group cell size and constraint
 	private bool isTargetAppeared;
 
 	// define available type list
@@ -114,7 +114,7 @@ public class UIMotionMode : MonoBehaviour {
 		// Height is cell height times the rows the grid lays out, e.g. 10 cats in 4 columns gives 3 rows.
 		gameObject.GetComponent<BoxCollider2D> ().size = new Vector2 (gLayout.cellSize.x * gLayout.constraintCount, gLayout.cellSize.y * Mathf.CeilToInt((float)remainCat/(float)gLayout.constraintCount)); // resize card layout
 
-		// let UIMainScene.cs know motion mode is ready, and can continue to init spotlight mode
+		// let GameBehaviour know motion mode is ready, so it can start the timer
 		OnMotionGridInitCompleted.Invoke();
 	}
 

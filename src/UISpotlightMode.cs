@@ -97,7 +97,7 @@ public class UISpotlightMode : MonoBehaviour {
 			}
 		}
 
-		// let UIMainScene.cs know motion mode is ready, and can continue to init spotlight mode
+		// let GameBehaviour know spotlight mode is ready, so it can start the timer
 		OnInitCompleted.Invoke();
 		spotlightHandler.InitSpotlight (StageInfo.spotlightSize [dictIndex]); // init spotlight in tile view
 		gameObject.SetActive (true); // show spotlight mode
