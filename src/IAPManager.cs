@@ -219,7 +219,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         LoadingManager.DismissLoading();
         DialogManager.ShowDialog(DialogType.OK);
         // A consumable product has been purchased by this user.
-        if(string.Equals(args.purchasedProduct.definition.id, kProductIDConsumable, StringComparison.Ordinal))
+        if(string.Equals(args.purchasedProduct.definition.id, "consumable", StringComparison.Ordinal))
         {
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
             int newHeartCount = PlayerInfo.heartCount + 1000;
@@ -228,7 +228,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
             PlayerInfo.SavePlayerInfo();
             EarnHeartEffectManager.ShowEarnHeartEffect(10);
         }
-        else if(string.Equals(args.purchasedProduct.definition.id, MEGA_HEARTS_ID, StringComparison.Ordinal))
+        else if(string.Equals(args.purchasedProduct.definition.id, "consumable_2", StringComparison.Ordinal))
         {
             
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));

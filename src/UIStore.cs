@@ -46,8 +46,8 @@ public class UIStore : MonoBehaviour {
 		// If IAP is not ready yet, prices and enabled buttons are filled in later by
 		// OnIAPInitialized.
 		if (iap.IsIAPInit()) {
-			normalHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode(CatConstants.NORMAL_HEART_PACK_ITEM_ID), iap.GetItemLocalizedPrice(CatConstants.NORMAL_HEART_PACK_ITEM_ID));
-			megaHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode(CatConstants.MEGA_HEART_PACK_ITEM_ID), iap.GetItemLocalizedPrice(CatConstants.MEGA_HEART_PACK_ITEM_ID));
+			normalHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode("consumable"), iap.GetItemLocalizedPrice("consumable"));
+			megaHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode("consumable_2"), iap.GetItemLocalizedPrice("consumable_2"));
 			normalHeartPackButton.interactable = true;
 			megaHeartPackButton.interactable = true;
 		}
@@ -123,8 +123,8 @@ public class UIStore : MonoBehaviour {
 	}
 
 	void OnIAPInitialized() {
-		normalHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode(CatConstants.NORMAL_HEART_PACK_ITEM_ID), iap.GetItemLocalizedPrice(CatConstants.NORMAL_HEART_PACK_ITEM_ID));
-		megaHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode(CatConstants.MEGA_HEART_PACK_ITEM_ID), iap.GetItemLocalizedPrice(CatConstants.MEGA_HEART_PACK_ITEM_ID));
+		normalHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode("consumable"), iap.GetItemLocalizedPrice("consumable"));
+		megaHeartPackButton.GetComponentInChildren<Text>().text = string.Format("{0} {1}", iap.GetItemLocalizedCurrencyCode("consumable_2"), iap.GetItemLocalizedPrice("consumable_2"));
 		normalHeartPackButton.interactable = true;
 		megaHeartPackButton.interactable = true;
 	}
